@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.ComponentModel.Design;
+using System.Drawing.Design;
+
+namespace JalteRen.PrinterHelper
+{
+    /// <summary>
+    /// List of print objects that can also set a position while adding.
+    /// </summary>
+    public class PrintObjectCollection : List<PrintObject>
+    {
+        public void Add(PrintObject po, int x, int y)
+        {
+            po.Location = new Point(x, y);
+            this.Add(po);
+        }
+        public void AddAtMillimeter(PrintObject po, int xmm, int ymm)
+        {
+            // Millimetres times 25.4 over 100; the result is truncated to whole units before Add.
+            float xInch = xmm * 25.4F / 100F;
+            float yInch = ymm * 25.4F / 100F;
+            Add(po, (int)xInch, (int)yInch);
+        }
+    }
+}
