@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+
+namespace Tests
+{
+    /// <summary>
+    /// A print controller that keeps each printed page as a white bitmap of the page's size, one
+    /// pixel a hundredth of an inch, and the ways the tests look at them.
+    /// </summary>
+    class PrintedPages : PrintController
+    {
+        public readonly List<Bitmap> Pages = new List<Bitmap>();
+
+        public static List<Bitmap> Of(PrintDocument document)
+        {
+            var controller = new PrintedPages();
+            document.PrintController = controller;
+            document.Print();
+            return controller.Pages;
+        }
+
+        public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+        {
+            var page = new Bitmap(e.PageBounds.Width, e.PageBounds.Height);
+            Pages.Add(page);
+            Graphics g = Graphics.FromImage(page);
+            g.Clear(Color.White);
+            return g;
+        }
+
+        public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
+        {
+            e.Graphics.Dispose();
+        }
+
+        /// <summary>
+        /// The smallest rectangle that holds every pixel of the bitmap that is not white, or
+        /// Rectangle.Empty.
+        /// </summary>
+        public static Rectangle Ink(Bitmap b, Rectangle within)
+        {
+            int left = int.MaxValue, top = int.MaxValue, right = -1, bottom = -1;
+            for (int y = within.Top; y < within.Bottom; y++)
+            {
+                for (int x = within.Left; x < within.Right; x++)
+                {
+                    if (b.GetPixel(x, y).ToArgb() != Color.White.ToArgb())
+                    {
+                        left = System.Math.Min(left, x);
+                        top = System.Math.Min(top, y);
+                        right = System.Math.Max(right, x);
+                        bottom = System.Math.Max(bottom, y);
+                    }
+                }
+            }
+            return right < 0 ? Rectangle.Empty : Rectangle.FromLTRB(left, top, right + 1, bottom + 1);
+        }
+
+        public static Rectangle Ink(Bitmap b)
+        {
+            return Ink(b, new Rectangle(Point.Empty, b.Size));
+        }
+    }
+}
