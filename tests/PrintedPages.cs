@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using JalteRen.PrinterHelper;
 
 namespace Tests
 {
@@ -18,6 +19,20 @@ namespace Tests
             document.PrintController = controller;
             document.Print();
             return controller.Pages;
+        }
+
+        /// <summary>
+        /// Prints one object in print mode, as a document does, on a white 400 by 200 bitmap.
+        /// </summary>
+        public static Bitmap Of(PrintObject po, PageInfo pi = null)
+        {
+            var b = new Bitmap(400, 200);
+            using (Graphics g = Graphics.FromImage(b))
+            {
+                g.Clear(Color.White);
+                po.Print(new PrintPageEventArgs(g, Rectangle.Empty, Rectangle.Empty, null), pi);
+            }
+            return b;
         }
 
         public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
@@ -60,6 +75,25 @@ namespace Tests
         public static Rectangle Ink(Bitmap b)
         {
             return Ink(b, new Rectangle(Point.Empty, b.Size));
+        }
+
+        public static bool Same(Bitmap a, Bitmap b)
+        {
+            if (a.Size != b.Size)
+            {
+                return false;
+            }
+            for (int y = 0; y < a.Height; y++)
+            {
+                for (int x = 0; x < a.Width; x++)
+                {
+                    if (a.GetPixel(x, y) != b.GetPixel(x, y))
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
         }
     }
 }

@@ -132,7 +132,7 @@ namespace JalteRen.PrinterHelper {
 		}
 		/// <summary>
 		/// Weights alternate 1,3 from the left; the check digit brings the sum to a multiple of 10.
-		/// Example: 400638133393 sums to 83, giving check digit 7.
+		/// Example: 400638133393 sums to 89, giving check digit 1.
 		/// </summary>
 		private string CheckDigitEAN13(string displayText) {
 		    var temp = displayText.Substring(0, 12);

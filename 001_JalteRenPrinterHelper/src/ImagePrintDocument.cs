@@ -47,10 +47,19 @@ namespace JalteRen.PrinterHelper
                     Image im = (Image)Images[CurrentIndex].Clone();
                     if (Math.Abs(RotationAngle) > 1e-10)
                     {
-                        using (Graphics g = Graphics.FromImage(im))
+                        // Draws the copy turned about its centre onto a bitmap that holds all of
+                        // it, with the copy's resolution so the scaling below stays right.
+                        double rad = RotationAngle * Math.PI / 180;
+                        double cos = Math.Abs(Math.Cos(rad)), sin = Math.Abs(Math.Sin(rad));
+                        Bitmap rotated = new Bitmap((int)Math.Round(im.Width * cos + im.Height * sin), (int)Math.Round(im.Width * sin + im.Height * cos));
+                        rotated.SetResolution(im.HorizontalResolution, im.VerticalResolution);
+                        using (Graphics g = Graphics.FromImage(rotated))
                         {
+                            g.TranslateTransform(rotated.Width / 2F, rotated.Height / 2F);
                             g.RotateTransform(RotationAngle);
+                            g.DrawImage(im, -im.Width / 2F, -im.Height / 2F, im.Width, im.Height);
                         }
+                        im = rotated;
                     }
                     if (ScaleImage)
                     {

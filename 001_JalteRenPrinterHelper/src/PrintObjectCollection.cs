@@ -19,9 +19,10 @@ namespace JalteRen.PrinterHelper
         }
         public void AddAtMillimeter(PrintObject po, int xmm, int ymm)
         {
-            // Millimetres times 25.4 over 100; the result is truncated to whole units before Add.
-            float xInch = xmm * 25.4F / 100F;
-            float yInch = ymm * 25.4F / 100F;
+            // Millimetres times 100 over 25.4 give hundredths of an inch; the result is truncated to
+            // whole units before Add.
+            float xInch = xmm * 100F / 25.4F;
+            float yInch = ymm * 100F / 25.4F;
             Add(po, (int)xInch, (int)yInch);
         }
     }
