@@ -139,9 +139,9 @@ namespace Tests
             }
         }
 
-        static Bitmap Barcode(BarcodeType type, string value, bool extended = false)
+        static Bitmap Barcode(BarcodeType type, string value, int x = 5, int y = 5)
         {
-            return PrintedPages.Of(new BarcodePrintObject { BarcodeType = type, Text = value, Code39AllowExtended = extended, Bounds = new Rectangle(5, 5, 300, 120) });
+            return PrintedPages.Of(new BarcodePrintObject { BarcodeType = type, Text = value, Bounds = new Rectangle(x, y, 190, 100) });
         }
 
         [Fact]
@@ -154,18 +154,6 @@ namespace Tests
             Bitmap page = PrintedPages.Of(doc)[0];
 
             Assert.True(PrintedPages.Same(Crop(page, new Rectangle(100, 100, 190, 100)), Crop(Barcode(BarcodeType.EAN13, "4006381333931", 100, 100), new Rectangle(100, 100, 190, 100))));
-        }
-
-        static Bitmap Barcode(BarcodeType type, string value, int x, int y)
-        {
-            var page = new Bitmap(400, 300);
-            using (Graphics g = Graphics.FromImage(page))
-            {
-                g.Clear(Color.White);
-                new BarcodePrintObject { BarcodeType = type, Text = value, Bounds = new Rectangle(x, y, 190, 100) }
-                    .Print(new PrintPageEventArgs(g, Rectangle.Empty, Rectangle.Empty, null), null);
-            }
-            return page;
         }
 
         [Theory]
