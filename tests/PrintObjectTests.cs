@@ -42,14 +42,7 @@ namespace Tests
         /// </summary>
         static Bitmap Text(string text, Rectangle r, HorizontalAlignment align = HorizontalAlignment.Left)
         {
-            var page = new Bitmap(827, 1169);
-            using (Graphics g = Graphics.FromImage(page))
-            {
-                g.Clear(Color.White);
-                new TextPrintObject(text) { Bounds = r, HorizontalAlignment = align }
-                    .Print(new PrintPageEventArgs(g, Rectangle.Empty, Rectangle.Empty, null), null);
-            }
-            return page;
+            return PrintedPages.Of(new TextPrintObject(text) { Bounds = r, HorizontalAlignment = align }, null, 827, 1169);
         }
 
         static Bitmap Crop(Bitmap b, Rectangle r)

@@ -22,11 +22,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// Prints one object in print mode, as a document does, on a white 400 by 200 bitmap.
+        /// Prints one object in print mode, as a document does, on a white bitmap, 400 by 200 unless
+        /// a size is given.
         /// </summary>
-        public static Bitmap Of(PrintObject po, PageInfo pi = null)
+        public static Bitmap Of(PrintObject po, PageInfo pi = null, int width = 400, int height = 200)
         {
-            var b = new Bitmap(400, 200);
+            var b = new Bitmap(width, height);
             using (Graphics g = Graphics.FromImage(b))
             {
                 g.Clear(Color.White);
