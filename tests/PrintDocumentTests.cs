@@ -133,6 +133,34 @@ namespace Tests
             Assert.Equal(80, rows);
         }
 
+        [Fact]
+        public void ArrayDataLeavesOutAHeaderAndCutsOffARowThatFitNoPage()
+        {
+            string tooLong = string.Join(" ", Enumerable.Repeat("word", 3000));
+            var doc = new ArrayDataPrintDocument
+            {
+                Data = new object[,] { { "a", 1 }, { tooLong, 2 }, { "c", 3 } },
+                CellPadding = new System.Windows.Forms.Padding(4),
+            };
+            doc.Columns.Add(new ArrayDataColumn(tooLong, 1));
+            doc.Columns.Add(new ArrayDataColumn("Value", 3));
+            // Stops a print that would ask for pages without end.
+            int printed = 0;
+            doc.PrintPage += (s, e) => e.Cancel = ++printed > 5;
+
+            List<Bitmap> pages = PrintedPages.Of(doc);
+
+            // No header: each row starts at the top of a page of its own, the long one cut off at
+            // the bottom of the content area.
+            Assert.Equal(3, pages.Count);
+            Assert.Equal(new[] { Margins.Top, Margins.Bottom }, RowBorders(pages[1]));
+            foreach (Bitmap page in new[] { pages[0], pages[2] })
+            {
+                Assert.Equal(2, RowBorders(page).Count);
+                Assert.Equal(Margins.Top, RowBorders(page)[0]);
+            }
+        }
+
         static TextPrintObject Box(Color color)
         {
             return new TextPrintObject { BackColor = color, Size = new Size(50, 20) };

@@ -123,9 +123,9 @@ namespace JalteRen.PrinterHelper
             if (Columns != null)
             {
                 float totalrelativewidth = 0;
-                foreach (ArrayDataColumn c in Columns)
+                for (int k = 0; k < columncount; k++)
                 {
-                    totalrelativewidth += c.Width;
+                    totalrelativewidth += Columns[k].Width;
                 }
                 // A total width of zero would divide by zero, so in that case the width is split
                 // evenly instead.
@@ -163,15 +163,25 @@ namespace JalteRen.PrinterHelper
                 if (((Columns != null) && RepeatHeadersOnEveryPage) || (PageNumber == 1))
                 {
                     headerheight = CalculateHeaderRowHeight(columnwidth, e);
-                    PrintHeaders(columnwidth, headerheight, e);
-                    nextY += headerheight;
+                    // A header row that cannot be shown whole even on an empty page is left out,
+                    // so the data rows still start at the top of the content area.
+                    if (headerheight >= 0)
+                    {
+                        PrintHeaders(columnwidth, headerheight, e);
+                        nextY += headerheight;
+                    }
                 }
             }
             for (int k = CurrentIndex; k < Data.GetLength(0); k++)
             {
                 int rowheight = CalculateRowHeight(Data, k, columnwidth, nextY, e);
                 // A negative height means the row does not fit in the space left; printing goes on
-                // from this row on the next page.
+                // from this row on the next page. A row that does not fit even as the first on a
+                // page is printed cut off to the space left, so no page is left without it.
+                if ((rowheight < 0) && (DataLineOnPage == 0))
+                {
+                    rowheight = e.ContentArea.Bottom - nextY;
+                }
                 if (rowheight < 0)
                 {
                     e.HasMorePages = true;
@@ -338,6 +348,7 @@ namespace JalteRen.PrinterHelper
                 {
                     e.Graphics.DrawString(cellstr, HeaderFont, tb, textarea, cellsf);
                 }
+                cellsf.Dispose();
                 x += columnWidths[i];
             }
         }
@@ -432,6 +443,7 @@ namespace JalteRen.PrinterHelper
                 {
                     e.Graphics.DrawString(cellstr, cellfont, tb, textarea, cellsf);
                 }
+                cellsf.Dispose();
                 x += columnWidths[i];
             }
         }

@@ -110,6 +110,7 @@ namespace JalteRen.PrinterHelper
 											// padding of 2 on each side, the text box is 21 wide.
 											Rectangle recCell = new Rectangle((int)(rec.X + j * columnWidth + CellPadding.Left), (int)(rec.Y + i * rowHeight + CellPadding.Top), (int)(columnWidth - CellPadding.Horizontal), (int)(rowHeight - CellPadding.Vertical));
 											g.DrawString(txt, Font, fontBrush, recCell, sf);
+											sf.Dispose();
 										}
 										catch (Exception) { }
 									}

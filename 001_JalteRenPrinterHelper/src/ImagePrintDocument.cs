@@ -59,6 +59,7 @@ namespace JalteRen.PrinterHelper
                             g.RotateTransform(RotationAngle);
                             g.DrawImage(im, -im.Width / 2F, -im.Height / 2F, im.Width, im.Height);
                         }
+                        im.Dispose();
                         im = rotated;
                     }
                     if (ScaleImage)
@@ -79,6 +80,7 @@ namespace JalteRen.PrinterHelper
                     {
                         e.Graphics.DrawImageUnscaledAndClipped(im, e.ContentArea);
                     }
+                    im.Dispose();
                 }
                 // Moved on even when Images is empty, so HasMorePages stays false and printing
                 // ends.

@@ -49,7 +49,7 @@ namespace JalteRen.PrinterHelper
 			PrintPageXEventArgs ex = new PrintPageXEventArgs(e, contentArea);
 			OnPrintPageX(ex);
 			e.HasMorePages = ex.HasMorePages;
-			e.Cancel = ex.Cancel;
+			e.Cancel = e.Cancel || ex.Cancel;
 		}
 	}
 }

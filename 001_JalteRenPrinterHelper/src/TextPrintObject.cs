@@ -61,7 +61,7 @@ namespace JalteRen.PrinterHelper
         #region constructor
         public TextPrintObject()
         {
-            Font = new Font("TimesNewRoman", 12);
+            Font = new Font("Times New Roman", 12);
             Text = "";
             HorizontalAlignment = HorizontalAlignment.Left;
             VerticalAlignment = System.Windows.Forms.VisualStyles.VerticalAlignment.Center;
