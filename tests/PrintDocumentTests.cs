@@ -156,8 +156,9 @@ namespace Tests
             Assert.Equal(new[] { Margins.Top, Margins.Bottom }, RowBorders(pages[1]));
             foreach (Bitmap page in new[] { pages[0], pages[2] })
             {
-                Assert.Equal(2, RowBorders(page).Count);
-                Assert.Equal(Margins.Top, RowBorders(page)[0]);
+                List<int> borders = RowBorders(page);
+                Assert.Equal(2, borders.Count);
+                Assert.Equal(Margins.Top, borders[0]);
             }
         }
 
