@@ -67,13 +67,13 @@ namespace JalteRen.PrinterHelper {
 		/// caption matches what was encoded.
 		/// </summary>
 		private void EAN13( string displayText, Graphics g, bool printMode = false) {
-			var ean13 = encodeEAN13(ref displayText);
-			printBarcode(ean13, displayText, g, printMode);
+			var bc = encodeEAN13(ref displayText);
+			printBarcode(bc, displayText, g, printMode);
 		}
 		private void EAN8(string displayText, Graphics g, bool printMode = false)
 		{
-			var ean13 = encodeEAN8(ref displayText);
-			printBarcode(ean13, displayText, g, printMode);
+			var bc = encodeEAN8(ref displayText);
+			printBarcode(bc, displayText, g, printMode);
 		}
 		private void UPCA(string displayText, Graphics g, bool printMode = false)
 		{
@@ -100,23 +100,23 @@ namespace JalteRen.PrinterHelper {
 			if (displayText.Length == 12) displayText = CheckDigitEAN13(displayText);
 			if (displayText.Length != 13) return "";
 
-			// The name Ceven holds the odd-parity set and Codd the even-parity set; Codm picks
-			// between them per digit ('a' takes Ceven, 'b' takes Codd).
-			string[] Ceven = {"0001101","0011001","0010011","0111101","0100011","0110001","0101111","0111011","0110111","0001011"};
-			string[] Codd = {"0100111","0110011","0011011","0100001","0011101","0111001","0000101","0010001","0001001","0010111"};
+			// Codl holds the odd-parity set and Codg the even-parity set; Codm picks between them
+			// per digit ('a' takes Codl, 'b' takes Codg).
+			string[] Codl = {"0001101","0011001","0010011","0111101","0100011","0110001","0101111","0111011","0110111","0001011"};
+			string[] Codg = {"0100111","0110011","0011011","0100001","0011101","0111001","0000101","0010001","0001001","0010111"};
 			string[] Codr = {"1110010","1100110","1101100","1000010","1011100","1001110","1010000","1000100","1001000","1110100"};			
 			string[] Codm = {"aaaaaa","aababb","aabbab","aabbba","abaabb","abbaab","abbbaa","ababab","ababba","abbaba"};
-			string bs, strout;int i, iout;
+			string parity, strout;int i;
 
 			// The first digit is not drawn as bars; it only selects the parity pattern of the next
 			// six digits, e.g. a leading 0 gives "aaaaaa".
-			bs = Codm[int.Parse(displayText[0].ToString(CultureInfo.InvariantCulture))];
+			parity = Codm[int.Parse(displayText[0].ToString(CultureInfo.InvariantCulture))];
 			strout = "101";
 			// Any non-digit character makes int.Parse throw, so letters in the value surface as an
 			// exception, not as "".
 			for (i = 0; i < 6; i++) {
-				if (bs[i] == 'a') { strout += Ceven[int.Parse(displayText[i + 1].ToString(CultureInfo.InvariantCulture))]; }
-				if (bs[i] == 'b') { strout += Codd[int.Parse(displayText[i + 1].ToString(CultureInfo.InvariantCulture))]; }					
+				if (parity[i] == 'a') { strout += Codl[int.Parse(displayText[i + 1].ToString(CultureInfo.InvariantCulture))]; }
+				if (parity[i] == 'b') { strout += Codg[int.Parse(displayText[i + 1].ToString(CultureInfo.InvariantCulture))]; }					
 			}
 			// Centre guard. Total width is 3 + 6*7 + 5 + 6*7 + 3 = 95 modules.
 			strout += "01010";
@@ -125,8 +125,7 @@ namespace JalteRen.PrinterHelper {
 		    while (i <= 5) {
 				strout += Codr[int.Parse(displayText[i++ + 6].ToString(CultureInfo.InvariantCulture))];
 			}
-		    iout = int.Parse(displayText[displayText.Length - 1].ToString(CultureInfo.InvariantCulture));
-		    strout += Codr[iout];
+		    strout += Codr[int.Parse(displayText[displayText.Length - 1].ToString(CultureInfo.InvariantCulture))];
 			strout += "101";
 			return strout;
 		}
@@ -152,42 +151,33 @@ namespace JalteRen.PrinterHelper {
 		/// Bars share the width evenly: 95 modules across 190 px give 2 px each. The text height is
 		/// taken off the bar height first so the caption fits below the bars.
 		/// </summary>
-		private void printBarcode(string ean13, string displayText, Graphics g, bool printMode = false) {
+		private void printBarcode(string modules, string displayText, Graphics g, bool printMode = false) {
 			// An empty pattern means the value could not be encoded; nothing is drawn, not even
 			// the caption.
-			if (string.IsNullOrEmpty(ean13)) return;
+			if (string.IsNullOrEmpty(modules)) return;
 
-			var tempRect = DisplayRectangleX(printMode);
+			var displayRect = DisplayRectangleX(printMode);
 
 			var totalSize = g.MeasureString(displayText, Font);
 
-			var DR = new Rectangle(tempRect.X + Padding.Left, tempRect.Y + Padding.Top, tempRect.Width - Padding.Horizontal, (int)(tempRect.Height - Padding.Vertical - totalSize.Height));
+			var barArea = new Rectangle(displayRect.X + Padding.Left, displayRect.Y + Padding.Top, displayRect.Width - Padding.Horizontal, (int)(displayRect.Height - Padding.Vertical - totalSize.Height));
 
-			int len = ean13.Length;
-			var w = (float)DR.Width/(float)len;
-			var x1 = DR.X;
-			var y1 = DR.Y;
-			var h = DR.Height;
+			int len = modules.Length;
+			var w = (float)barArea.Width/len;
+			var x1 = barArea.X;
+			var y1 = barArea.Y;
+			var h = barArea.Height;
 
 			for (var i = 0; i < len; i++) {
-				if (ean13[i] == '1') {
+				if (modules[i] == '1') {
 					// Bars are always black; ForeColor only affects the caption.
 					g.FillRectangle(Brushes.Black, x1 + i * w, y1, w, h);
 				}
 			}
 
-			var b = new SolidBrush(ForeColor);
-
-			try
+			using (var b = new SolidBrush(ForeColor))
 			{
-				g.DrawString(displayText, Font, b, DR.X + DR.Width / 2.0f - totalSize.Width / 2.0f, DR.Y + DR.Height);
-			}
-			finally
-			{
-				if (b != null)
-				{
-					b.Dispose();
-				}
+				g.DrawString(displayText, Font, b, barArea.X + barArea.Width / 2.0f - totalSize.Width / 2.0f, barArea.Y + barArea.Height);
 			}
 		}
 		#endregion
@@ -321,37 +311,29 @@ namespace JalteRen.PrinterHelper {
 		/// and nothing is printed.
 		/// </summary>
 		string encodeCode39(ref string displayText) {
-			var ExtendedASCII = Code39AllowExtended;
 			Hashtable c39 = code39_Init();
 			Hashtable exC39 = code39_InitExtended();
 			var str2 = "*" + displayText.Replace("*","") + "*";
 		    // Extended mode rewrites unsupported characters into two-character pairs from the base
 		    // set before encoding, e.g. 'a' becomes "+A".
-		    if (ExtendedASCII) { InsertExtendedCharsIfNeeded(c39, exC39, ref str2);}
+		    if (Code39AllowExtended) { InsertExtendedCharsIfNeeded(c39, exC39, ref str2);}
 			
-				                         string res = "";
-                                             char Mychar;
-                                             foreach (var  chrTemp in str2 ) {
-                                                 Mychar = chrTemp;
-                                                 try {
-                                                    res = res + c39[Mychar].ToString();
-                                                    // A '0' narrow gap goes between characters; the
-                                                    // trailing one after the stop character is cut off
-                                                    // just below.
-                                                    res = res + "0";
-                                                } catch {
-                                                    res = "";
-                                                    break;
-                                                }
-                                            }
-                                            if (!string.IsNullOrEmpty(res)) {
-                                                res = res.Substring(0, res.Length - 1);
-                                            }
-                                            c39.Clear();exC39.Clear();
-                                            return res;                                           
-                
-
-
+			string res = "";
+			foreach (char c in str2) {
+				try {
+					res = res + c39[c].ToString();
+					// A '0' narrow gap goes between characters; the trailing one after the stop
+					// character is cut off just below.
+					res = res + "0";
+				} catch {
+					res = "";
+					break;
+				}
+			}
+			if (!string.IsNullOrEmpty(res)) {
+				res = res.Substring(0, res.Length - 1);
+			}
+			return res;
 		}
 		/// <summary>
 		/// Keys are char, matching the char lookups in encodeCode39 and
@@ -359,7 +341,6 @@ namespace JalteRen.PrinterHelper {
 		/// </summary>
 		Hashtable code39_Init() {
 			var hashTable = new Hashtable();
-			hashTable.Clear();
 			hashTable.Add('0', "101001101101");
 			hashTable.Add('1', "110100101011");
 			hashTable.Add('2', "101100101011");
@@ -413,7 +394,6 @@ namespace JalteRen.PrinterHelper {
 		/// </summary>
 		Hashtable code39_InitExtended() {
 			var hashTable = new Hashtable();
-			hashTable.Clear();
 			hashTable.Add(Convert.ToChar(0).ToString(CultureInfo.InvariantCulture), "%U");
 			hashTable.Add(Convert.ToChar(1).ToString(CultureInfo.InvariantCulture), "$A");
 			hashTable.Add(Convert.ToChar(2).ToString(CultureInfo.InvariantCulture), "$B");
@@ -508,14 +488,13 @@ namespace JalteRen.PrinterHelper {
 
 		void InsertExtendedCharsIfNeeded(Hashtable C39_Code, Hashtable ExtC39_Translation, ref string FormattedData) {
 			var temp = "";
-			foreach (var  chrTemp in FormattedData) {
-				var Mychar = chrTemp;
-				if (C39_Code.ContainsKey(Mychar)) {
-                    temp = temp + Mychar;
+			foreach (char c in FormattedData) {
+				if (C39_Code.ContainsKey(c)) {
+                    temp = temp + c;
 				} else {
                     // A character in neither table makes ecd null and ToString throws;
                     // encodeCode39 does not catch this, so the exception leaves the print call.
-                    var ecd = ExtC39_Translation[Mychar.ToString(CultureInfo.InvariantCulture)];
+                    var ecd = ExtC39_Translation[c.ToString(CultureInfo.InvariantCulture)];
                     temp = temp + ecd.ToString();
 				}
 			}
