@@ -135,22 +135,20 @@ namespace JalteRen.PrinterHelper
                 }
                 else
                 {
-                    for (int k = 0; k < columncount; )
+                    for (int k = 0; k < columncount; k++)
                     {
                         // Example: widths 1, 2 and 1 on an 800 wide area give 200, 400 and 200;
                         // casting to int can leave a few pixels unused at the right.
                         columnwidth[k] = (int)(Columns[k].Width / totalrelativewidth * e.ContentArea.Width);
-                        k++;
                     }
                     validcolumndata = true;
                 }
             }
             if (!validcolumndata)
             {
-                for (int k = 0; k < columncount; )
+                for (int k = 0; k < columncount; k++)
                 {
                     columnwidth[k] = e.ContentArea.Width / columncount;
-                    k++;
                 }
             }
 
@@ -215,12 +213,12 @@ namespace JalteRen.PrinterHelper
                 maxpadtop = (padtop > maxpadtop) ? padtop : maxpadtop;
                 maxpadbottom = (padbottom > maxpadbottom) ? padbottom : maxpadbottom;
                 Size rectsize = new Size(columnWidths[i] - padleft - padright, e.ContentArea.Height - padtop - padbottom);
-                int g1, line;
+                int charsfitted, linesfilled;
                 SizeF cellsize = e.Graphics.MeasureString(cellstr, HeaderFont, rectsize,
-                    StringFormat.GenericTypographic, out g1, out line);
+                    StringFormat.GenericTypographic, out charsfitted, out linesfilled);
                 // Fewer characters fitted than the header has, so the header cannot be shown
                 // whole.
-                if (g1 < cellstr.Length)
+                if (charsfitted < cellstr.Length)
                 {
                     headerheight = -1;
                     break;
@@ -270,8 +268,8 @@ namespace JalteRen.PrinterHelper
                 {
                     cellstr = "";
                 }
-                int g1, line;
-                Font cf; 
+                int charsfitted, linesfilled;
+                Font cf;
                 if (Columns[i].Font != null)
                 {
                     cf = Columns[i].Font;
@@ -281,9 +279,9 @@ namespace JalteRen.PrinterHelper
                     cf = Font;
                 }
                 SizeF cellsize = e.Graphics.MeasureString(cellstr, cf, 
-                    rectsize, StringFormat.GenericTypographic, out g1, out line);
+                    rectsize, StringFormat.GenericTypographic, out charsfitted, out linesfilled);
                 // A cell that is cut off makes the whole row wait for the next page.
-                if (g1 < cellstr.Length)
+                if (charsfitted < cellstr.Length)
                 {
                     rowheight = -1;
                     break;
@@ -306,8 +304,7 @@ namespace JalteRen.PrinterHelper
         /// </summary>
         private void PrintHeaders(int[] columnWidths, int rowHeight, PrintPageXEventArgs e)
         {
-            Rectangle r = e.ContentArea;
-            int x = r.Left, y = e.ContentArea.Top;
+            int x = e.ContentArea.Left, y = e.ContentArea.Top;
             for (int i = 0; i < columnWidths.Length; i++)
             {
                 string cellstr = Columns[i].Header;
@@ -453,15 +450,12 @@ namespace JalteRen.PrinterHelper
         /// </summary>
         private Padding GetCellPadding(Padding cPadding)
         {
-            Padding p = new Padding();
-            Padding p2 = CellPadding;
-            p = new Padding(
-                p2.Left + cPadding.Left,
+            return new Padding(
+                CellPadding.Left + cPadding.Left,
                 CellPadding.Top + cPadding.Top,
                 CellPadding.Right + cPadding.Right,
                 CellPadding.Bottom + cPadding.Bottom
                 );
-            return p;
         }
         #endregion
         #endregion
