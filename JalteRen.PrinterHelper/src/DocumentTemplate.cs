@@ -95,8 +95,7 @@ namespace JalteRen.PrinterHelper
 			{
 				if (po.GetType() == typeof(ContentAreaPrintObject))
 				{
-					Point areaLoc = po.Location;
-					areaRect = new Rectangle(areaLoc.X, po.Location.Y, po.Size.Width, po.Size.Height);
+					areaRect = new Rectangle(po.Location.X, po.Location.Y, po.Size.Width, po.Size.Height);
 				}
 			}
 
@@ -127,10 +126,10 @@ namespace JalteRen.PrinterHelper
 			XmlNodeList nodeList = xmldoc.GetElementsByTagName("DocumentTemplate");
 			XmlElement rootElement = (XmlElement)nodeList[0];
 			nodeList = rootElement.ChildNodes;
-			foreach (XmlElement chldren in nodeList)
+			foreach (XmlElement child in nodeList)
 			{
 				// Children that produce null are skipped.
-				PrintObject po = PrintObject.CreateFromXml(xmldoc, chldren);
+				PrintObject po = PrintObject.CreateFromXml(xmldoc, child);
 				if (po != null)
 				{
 					PrintObjects.Add(po);

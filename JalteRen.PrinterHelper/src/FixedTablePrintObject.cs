@@ -46,8 +46,8 @@ namespace JalteRen.PrinterHelper
 			{
 				// One pixel is taken off so the closing line falls inside the rectangle: a width
 				// of 101 with 4 columns gives cells 25 wide and a last line at X + 100.
-				float columnWidth = (float)(rec.Width - 1) / ((float)ColumnCount);
-				float rowHeight = (float)(rec.Height - 1) / ((float)RowCount);
+				float columnWidth = (float)(rec.Width - 1) / ColumnCount;
+				float rowHeight = (float)(rec.Height - 1) / RowCount;
 
 				using (Brush fontBrush = new SolidBrush(ForeColor))
 				{
@@ -55,14 +55,14 @@ namespace JalteRen.PrinterHelper
 					{
 						boxPen.Width = BorderWidth;
 						// Both loops run one past the last index so that the closing bottom and
-						// right borders are drawn. The check at 59 keeps text out of those extra
-						// passes.
+						// right borders are drawn. The index check below keeps text out of those
+						// extra passes.
 						for (int i = 0; i <= RowCount; i++)
 						{
-							if (BorderWidth > 0 && BorderColor != Color.Transparent) g.DrawLine(boxPen, (float)(rec.X), rec.Y + i * rowHeight, rec.X + rec.Width, rec.Y + i * rowHeight);
+							if (BorderWidth > 0 && BorderColor != Color.Transparent) g.DrawLine(boxPen, rec.X, rec.Y + i * rowHeight, rec.X + rec.Width, rec.Y + i * rowHeight);
 							for (int j = 0; j <= ColumnCount; j++)
 							{
-								if (BorderWidth > 0 && BorderColor != Color.Transparent) g.DrawLine(boxPen, rec.X + j * columnWidth, (float)(rec.Y), rec.X + j * columnWidth, rec.Y + rec.Height);
+								if (BorderWidth > 0 && BorderColor != Color.Transparent) g.DrawLine(boxPen, rec.X + j * columnWidth, rec.Y, rec.X + j * columnWidth, rec.Y + rec.Height);
 								if (Data != null && Data.GetLength(0) > i && Data.GetLength(1) > j)
 								{
 									if (i != RowCount && j != ColumnCount)

@@ -32,7 +32,7 @@ namespace JalteRen.PrinterHelper
                 {
                     // Each object gets the current page number and the document properties so it
                     // can print values such as the page number.
-                    po.Print(e,new PageInfo(this.PageNumber,(Dictionary<string, string>)this.DocumentProperties));
+                    po.Print(e,new PageInfo(this.PageNumber,this.DocumentProperties));
                 }
             }
         }

@@ -53,7 +53,7 @@ namespace JalteRen.PrinterHelper
             {
                 e.Graphics.DrawString(PText, Font, tb, e.ContentArea, StringFormat.GenericTypographic);
             }
-            if (charsonpage < Text.Length)
+            if (charsonpage < PText.Length)
             {
                 PText = PText.Substring(charsonpage);
             }

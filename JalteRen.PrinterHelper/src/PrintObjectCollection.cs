@@ -21,9 +21,9 @@ namespace JalteRen.PrinterHelper
         {
             // Millimetres times 100 over 25.4 give hundredths of an inch; the result is truncated to
             // whole units before Add.
-            float xInch = xmm * 100F / 25.4F;
-            float yInch = ymm * 100F / 25.4F;
-            Add(po, (int)xInch, (int)yInch);
+            float xHundredths = xmm * 100F / 25.4F;
+            float yHundredths = ymm * 100F / 25.4F;
+            Add(po, (int)xHundredths, (int)yHundredths);
         }
     }
 }
